@@ -211,6 +211,9 @@ public class InfiniteLoopController : MonoBehaviour
 
 	public void loop(int currentPosition, int movementValue)
 	{
+		// The buttons take no clicks until changeMainLevel turns them back on.
+		setButtonColliders (false);
+
         // first make the dummy
 		makeDummies (currentPosition, movementValue);
 
