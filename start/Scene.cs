@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Scene {
 
-    public readonly List<GameObject> objects = new List<GameObject>();
+    private readonly List<GameObject> objects = new List<GameObject>();
     public GM gm;
     public InfiniteLoopController loop;
     public cameraMovement camera;
