@@ -111,7 +111,7 @@ namespace UnityEngine
         {
             float dx = target.x - current.x, dy = target.y - current.y, dz = target.z - current.z;
             float distance = MathF.Sqrt(dx * dx + dy * dy + dz * dz);
-            if (distance <= maxDistanceDelta || distance == 0f)
+            if (distance <= maxDistanceDelta)
                 return target;
             float step = maxDistanceDelta / distance;
             return new Vector3(current.x + dx * step, current.y + dy * step, current.z + dz * step);
