@@ -841,9 +841,9 @@ public class GM : MonoBehaviour {
             piecePositions[5, i] = nextDailyLevelPositions[i];
         }
         //Check what day is this in order to clear some player data.
-        today = DateTime.Now.ToString("MMMM-dd-yyyy");
-        // Compares local date strings, so any change of day, forward or back, clears the daily
-        // levels and saves at once.
+        today = DateTime.UtcNow.ToString("MMMM-dd-yyyy");
+        // Compares UTC date strings, the day generateADailyLevel seeds from, so any change of day,
+        // forward or back, clears the daily levels and saves at once.
         if (!today.Equals(lastPlayedDate)){ //If it is a new day then reinstall daily levels.
             clearDailyLevels();
             lastPlayedDate = today;

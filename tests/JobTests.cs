@@ -249,9 +249,23 @@ public class JobTests {
         Assert.True(second.achievements.achievements[(int)AchievementManager.Achievement.ALORIL].activeSelf);
         Assert.Equal("1/9", second.layout.levelPackProgressTexts[0].text);
 
-        // A save of an earlier day keeps the progress but not the daily levels.
-        second.gm.lastPlayedDate = "January-01-2000";
+        // A start on a new local day within the same UTC day keeps the daily levels.
         second.quit();
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", DateTime.UtcNow.Hour < 12 ? "Etc/GMT+12" : "Etc/GMT-14");
+        TimeZoneInfo.ClearCachedData();
+        Scene shifted;
+        try {
+            shifted = newScene(folder);
+        } finally {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+        Assert.Equal(first.gm.dailyLevelPackALevels, shifted.gm.dailyLevelPackALevels);
+
+        // A save of an earlier day keeps the progress but not the daily levels.
+        shifted.gm.lastPlayedDate = "January-01-2000";
+        shifted.quit();
         Scene third = newScene(folder);
         Assert.Equal("EEOXXEEXXXEEXXXEEEEEEEEEE", third.gm.getLevelPacksProgress()[0]);
         Assert.Equal("IIIIIIIIIIIIIIIIIIIIIIIII", third.gm.dailyLevelPackALevels[0]);
