@@ -57,17 +57,17 @@ public class GM : MonoBehaviour {
             "IIIIIIZEEIIAZCIICAEIIIIII", "IIIIIIAZEIIDZCIIEZBIIIIII", "IIIIIIMEEIIEZEIIEEKIIIIII", "IIIIIIBEEIIDZEIICEAIIIIII"},
         pawnLevelsSolutions = {"IIIIIIEEEIIZZEIIJZEIIIIII", "IIIIIIEEJIIZZEIIEEEIIIIII", "IIIIIIEEEIIJZJIIEEEIIIIII", "IIIIIIEJEIIEZJIIEEJIIIIII", "IIIIIIZJEIIEZJIIEEEIIIIII",
             "IIIIIIZEEIIEZJIIJEEIIIIII", "IIIIIIEZEIINZJIIEZEIIIIII", "IIIIIINEEIIEZEIIEEJIIIIII", "IIIIIIEEEIINZEIIJEEIIIIII"},
-        towerLevelPackLevels = {"IIIIIEBDAIZCECIEBDAIIIIII", "IIIIIEDEEIZDABIKEEEIIIIII", "IIIIIEJEAIEZDDIEKEBIIIIII", "IIIIICBDAIEZEZIDBCAIIIIII", "IIIIIEEDEIZKZEIZJEAIIIIII",
+        rookLevelPackLevels = {"IIIIIEBDAIZCECIEBDAIIIIII", "IIIIIEDEEIZDABIKEEEIIIIII", "IIIIIEJEAIEZDDIEKEBIIIIII", "IIIIICBDAIEZEZIDBCAIIIIII", "IIIIIEEDEIZKZEIZJEAIIIIII",
             "IIIIIEECCIZEBZIAAEDIIIIII", "IIIIIMEEKIEEEEIACDBIIIIII", "IIIIIBDBEIACZEIACEDIIIIII", "IIIIIDEZCIEBABIEEDEIIIIII", "IIIIIMEEMIEZEZIKEEKIIIIII",
             "IIIIIZAEDIEEKZIEJDBIIIIII", "IIIIIBCEZIJZZNIZEDAIIIIII"},
-        towerLevelsSolutions = {"IIIIIEENEIZJEJIEENEIIIIII", "IIIIIENEEIZNEEIJEEEIIIIII", "IIIIIEJEEIEZNNIEJEEIIIIII", "IIIIIJENEIEZEZINEJEIIIIII", "IIIIIEENEIZJZEIZJEEIIIIII",
+        rookLevelsSolutions = {"IIIIIEENEIZJEJIEENEIIIIII", "IIIIIENEEIZNEEIJEEEIIIIII", "IIIIIEJEEIEZNNIEJEEIIIIII", "IIIIIJENEIEZEZINEJEIIIIII", "IIIIIEENEIZJZEIZJEEIIIIII",
             "IIIIIEEJJIZEEZIEEENIIIIII", "IIIIINEEJIEEEEIEJNEIIIIII", "IIIIIENEEIEJZEIEJENIIIIII", "IIIIINEZJIEEEEIEENEIIIIII",
             "IIIIINEENIEZEZIJEEJIIIIII", "IIIIIZEENIEEJZIEJNEIIIIII", "IIIIIEJEZIJZZNIZENEIIIIII"},
-        rookLevelPackLevels = {"IIIIIEEKKIEEZKIMZZEIMMEEI", "IIIIIBCEMIAEZEIZDECICZABI", "IIIIIZEEZIMZKKIMMZKIZEEZI", "IIIIIEECEIBEZCIDZBDIAAEEI", "IIIIICZECIMEBMIEBZZIZDAKI",
+        bishopLevelPackLevels = {"IIIIIEEKKIEEZKIMZZEIMMEEI", "IIIIIBCEMIAEZEIZDECICZABI", "IIIIIZEEZIMZKKIMMZKIZEEZI", "IIIIIEECEIBEZCIDZBDIAAEEI", "IIIIICZECIMEBMIEBZZIZDAKI",
             "IIIIIDBEZIZKNEIEJJZIZEADI", "IIIIIDBBCIADCAIACDAICBBDI", "IIIIIENBDIAZCAICZEZIDABCI", "IIIIIEBACICADZIDCBAIBZEDI", "IIIIIBCDZIADAZIZAECIKBDZI",
             "IIIIICDCDIBABAIABABIDCDCI", "IIIIICZEMIDMBKIAZEZIECBZI", "IIIIIMBZCIBZBBIDBDDIEDEZI", "IIIIIEDEZIBCBMIABZZICEMCI", "IIIIIEEEEIKMKMIMKMKIEEEEI",
             "IIIIIMECBIZBMCICMBZIEZZEI"},
-        rookLevelsSolutions = {"IIIIIEEJJIEEZJINZZEINNEEI", "IIIIIEJENIEEZEIZNEJIJZEEI", "IIIIIZEEZINZJJINNZJIZEEZI", "IIIIIEEJEIEEZJINZENIEEEEI", "IIIIIJZEJINEENIEEZZIZNEJI",
+        bishopLevelsSolutions = {"IIIIIEEJJIEEZJINZZEINNEEI", "IIIIIEJENIEEZEIZNEJIJZEEI", "IIIIIZEEZINZJJINNZJIZEEZI", "IIIIIEEJEIEEZJINZENIEEEEI", "IIIIIJZEJINEENIEEZZIZNEJI",
             "IIIIINEEZIZJNEIEJJZIZEENI", "IIIIINEEJIENJEIEJNEIJEENI", "IIIIIENENIEZJEIJZEZINEEJI", "IIIIIEEEJIJENZINJEEIEZENI", "IIIIIEJNZIENEZIZEEJIJENZI",
             "IIIIIJNJNIEEEEIEEEEINJNJI", "IIIIIJZENINNEJIEZEZIEJEZI", "IIIIINEZJIEZEEINENNIENEZI", "IIIIIENEZIEJENIEEZZIJENJI", "IIIIIEEEEIJNJNINJNJIEEEEI",
             "IIIIINEJEIZENJIJNEZIEZZEI"},
@@ -370,10 +370,10 @@ public class GM : MonoBehaviour {
         switch (selectedLevelPack){
             case 0://Pawn
                 return pawnLevelsSolutions[getLevelID()];
-            case 1://Tower
-                return towerLevelsSolutions[getLevelID()];
-            case 2://Rook
+            case 1://Rook
                 return rookLevelsSolutions[getLevelID()];
+            case 2://Bishop
+                return bishopLevelsSolutions[getLevelID()];
             case 3://Queen
                 return queenLevelsSolutions[getLevelID()];
             case 4://King
@@ -393,8 +393,8 @@ public class GM : MonoBehaviour {
     public string getTargetLevel(int additiveValue){
         switch (selectedLevelPack){
             case 0: return pawnLevelPackLevels[getLevelID() + additiveValue];
-            case 1: return towerLevelPackLevels[getLevelID() + additiveValue];
-            case 2: return rookLevelPackLevels[getLevelID() + additiveValue];
+            case 1: return rookLevelPackLevels[getLevelID() + additiveValue];
+            case 2: return bishopLevelPackLevels[getLevelID() + additiveValue];
             case 3: return queenLevelPackLevels[getLevelID() + additiveValue];
             case 4: return kingLevelPackLevels[getLevelID() + additiveValue];
             case 5: return knightLevelPackLevels[getLevelID() + additiveValue];
@@ -408,8 +408,8 @@ public class GM : MonoBehaviour {
     public string getSelectedLevel(){
         switch (selectedLevelPack){
             case 0: return pawnLevelPackLevels[getLevelID()];
-            case 1: return towerLevelPackLevels[getLevelID()];
-            case 2: return rookLevelPackLevels[getLevelID()];
+            case 1: return rookLevelPackLevels[getLevelID()];
+            case 2: return bishopLevelPackLevels[getLevelID()];
             case 3: return queenLevelPackLevels[getLevelID()];
             case 4: return kingLevelPackLevels[getLevelID()];
             case 5: return knightLevelPackLevels[getLevelID()];
