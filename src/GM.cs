@@ -715,10 +715,10 @@ public class GM : MonoBehaviour {
         // blue knights on blue goals and 3–5 red knights on red goals. Yellow knights fill the
         // rest, between 4 and 12. Example: 6, 2, 4 and 3 leave 25 - 15 = 10 yellow knights.
         int blockTilesCounter = UnityEngine.Random.Range(5, 9),
-            initialTilesCounter = UnityEngine.Random.Range(2, 4),
-            goalTilesCounter = UnityEngine.Random.Range(3, 6),
-            intermediateCounter = UnityEngine.Random.Range(3, 6),
-            emptyTilesCounter = 25 - blockTilesCounter - initialTilesCounter - intermediateCounter - goalTilesCounter; //Amount of emptytiles that are not the same as the intermediateCounter
+            emptyTilesCounter = UnityEngine.Random.Range(2, 4),
+            blueKnightsCounter = UnityEngine.Random.Range(3, 6),
+            redKnightsCounter = UnityEngine.Random.Range(3, 6),
+            yellowKnightsCounter = 25 - blockTilesCounter - emptyTilesCounter - redKnightsCounter - blueKnightsCounter;
         for(int i = 0; i < 25; i++){ //max = 25
             // A draw for a used-up category steps i back and draws again. Because the counters add
             // up to exactly 25, the loop ends once every one of them is zero.
@@ -729,25 +729,25 @@ public class GM : MonoBehaviour {
                     } else { i--; }
                     break;
                 case 1:
-                    if (initialTilesCounter > 0){
-                        level += 'E'; tempSolution += "E"; initialTilesCounter--;
+                    if (emptyTilesCounter > 0){
+                        level += 'E'; tempSolution += "E"; emptyTilesCounter--;
                     } else{ i--; }
                     break;
                 case 2:
-                    if (emptyTilesCounter > 0){
+                    if (yellowKnightsCounter > 0){
                         // A yellow knight counts as an empty tile in the solution, matching
                         // makeMetaLevel, which folds Y into E.
-                        level += 'Y'; tempSolution += 'E'; emptyTilesCounter--;
+                        level += 'Y'; tempSolution += 'E'; yellowKnightsCounter--;
                     } else{ i--; }
                     break;
                 case 3:
-                    if (intermediateCounter > 0){
-                        level += 'N'; tempSolution += "N"; intermediateCounter--;
+                    if (redKnightsCounter > 0){
+                        level += 'N'; tempSolution += "N"; redKnightsCounter--;
                     } else{ i--; }
                     break;
                 case 4:
-                    if (goalTilesCounter > 0){
-                        level += 'J'; tempSolution += "J"; goalTilesCounter--;
+                    if (blueKnightsCounter > 0){
+                        level += 'J'; tempSolution += "J"; blueKnightsCounter--;
                     } else{ i--; }
                     break;
             }
