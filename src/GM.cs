@@ -360,9 +360,8 @@ public class GM : MonoBehaviour {
     }
     //Level is acomplished so that position of the progress list changes into O
     public void levelCleared(){
-        string tempString = levelPacksProgress[selectedLevelPack];
         // Progress rows are indexed by grid cell (selectedLevel), not by level index.
-        levelPacksProgress[selectedLevelPack] = changeCharAtPosition(tempString, selectedLevel, "O");
+        levelPacksProgress[selectedLevelPack] = changeCharAtPosition(levelPacksProgress[selectedLevelPack], selectedLevel, "O");
         layoutController.instance.levelCleared();
     }
     //Currently Loaded Level in a Given String

@@ -284,8 +284,7 @@ public class InfiniteLoopController : MonoBehaviour
 			// always uses 0.035 and ignores the speed field.
 			if (startMoving)
 			{
-				AudioClip clip = SoundEffectController.instance. getRandomSound(0);
-				SoundEffectController2.instance.playSound(clip);
+				SoundEffectController2.instance.playSound(SoundEffectController.instance.getRandomSound(0));
 				
 				if (movementValue != 0)
 				{
